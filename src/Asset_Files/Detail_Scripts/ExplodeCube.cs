@@ -26,6 +26,7 @@ public class ExplodeCube : MonoBehaviour
 			Rigidbody r = s.rigidbody;
 			if(r!= null)
 			{
+				r.AddForce(direction);
 			}
 		}        
 		Destroy(gameObject);//destroys self to enable quicker time 

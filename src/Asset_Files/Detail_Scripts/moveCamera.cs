@@ -10,15 +10,19 @@ public class moveCamera : MonoBehaviour {
 
 	public bool move_Camera = true;
 
+	private Vector3 offset;
+
 	//------------------------------------------
 	void Start ()
 	{
+		offset = transform.position - Player.transform.position;
 	}
 	//------------------------------------------
 	void Update ()
 	{
 		if(move_Camera == true)
 		{
+			transform.position = Player.transform.position + offset;
 		}
 	}
 }
