@@ -15,15 +15,13 @@ public class ExplodeCube : MonoBehaviour
 	//--------------------------------------
 	public void DoWreck(Vector3 direction)
 	{
-		Transform aa;
 		Transform wreckedTransform = (Transform)Instantiate(wreckedPrefab, transform.position, transform.rotation); //copies a set of cube prefabs eg. 20 into create separate breakable cubes 
-		aa= wreckedTransform;
 
 		cubeCount+=8; //use 7 or 8 to find cube count for each hit
 
-		foreach(Transform s in aa) //access mesh within instance now to make it move that instance only
+		foreach(Transform piece in wreckedTransform) //access mesh within instance now to make it move that instance only
 		{
-			Rigidbody r = s.rigidbody;
+			Rigidbody r = piece.rigidbody;
 			if(r!= null)
 			{
 				r.AddForce(direction);
