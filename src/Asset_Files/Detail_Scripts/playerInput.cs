@@ -80,10 +80,9 @@ public class playerInput : MonoBehaviour
 			Application.LoadLevel("2");
 		}else if(Vector3.Distance(startPos, transform.position) >500  && hitOccured == true && helptext == false)
 		{
-			collisionDetectArea area_check2  = hitTriggerArea.GetComponent<collisionDetectArea>();
-			if(area_check2 != null)
+			if(area_check != null)
 			{
-				area_check2.timerOn = true;
+				area_check.timerOn = true;
 			}
 		}
 
@@ -115,10 +114,9 @@ public class playerInput : MonoBehaviour
 
 			if(Input.GetKeyDown(KeyCode.Mouse0) && shotsfired == true && hitOccured ==true) //release to exit...
 			{
-				collisionDetectArea area_check2  = hitTriggerArea.GetComponent<collisionDetectArea>();
-				if(area_check2 != null)
+				if(area_check != null)
 				{
-					area_check2.game_state = "results_screen";
+					area_check.game_state = "results_screen";
 				}
 			}
 
